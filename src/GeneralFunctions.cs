@@ -101,7 +101,7 @@ public class GeneralFunctions : MonoBehaviour {
 	 * ********************************************/
 	 public void soundOnOff ()
     {
-		
+		GameManager.soundOnOff ();
 	}
 	public void playBtnPressSound ()
     {
