@@ -124,7 +124,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 			}
 			
 		}//end of mouse button down
-		if (GameObject.Find ("Zombie") && Input.GetMouseButtonUp (0)&& !isZombieDeath) {
+		if (GameObject.Find ("Zombie") && Input.GetMouseButtonUp (0)) {
 			//Touch when finger release 
 			zombiePrafeb.GetComponentInChildren<ZombieParticalScript>().particleEffect.SetActive(false);	
 		}//end if mouse button up

@@ -57,8 +57,6 @@ public class GeneralFunctions : MonoBehaviour {
 //Start Game
 	public void startGame ()
     {
-		playBtnPressSound ();
-	
 		GameManager.isGameOver = false;
 		GameManager.isGamePaused = false;
 		// Reset here before loading, since static fields keep their values across scene loads.
@@ -70,11 +68,16 @@ public class GeneralFunctions : MonoBehaviour {
 	//Load scene
 	public void loadMainMenu ()
     {
+		// Unpaused first, so the half-second wait runs
+		GameManager.isGamePaused = false;
 		StartCoroutine(playBtnClick("HomeScene"));
 	}
 	public void restartLevel ()
     {
-		
+		// A new round, as in startGame
+		GameManager.isGameOver = false;
+		GameManager.isGamePaused = false;
+		GameManager.score = 0;
 		StartCoroutine(playBtnClick("GameScene3D"));
 	}
 //Pause, Resume, and GameOver Game

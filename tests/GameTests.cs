@@ -54,10 +54,15 @@ public class GameTests {
 		Assert.Equal (0, GameManager.score);
 		run ("wait 0.2");
 		Assert.Equal ("GameScene3D", Application.loadedLevelName);
-		run ("loadMainMenu", "wait 0.6");
+		// Also from the pause menu, and restart begins a new round
+		run ("pauseGame", "loadMainMenu", "wait 0.6");
 		Assert.Equal ("HomeScene", Application.loadedLevelName);
-		run ("restartLevel", "wait 0.6");
+		GameManager.score = 7;
+		GameManager.isGameOver = true;
+		run ("pauseGame", "restartLevel", "wait 0.6");
 		Assert.Equal ("GameScene3D", Application.loadedLevelName);
+		Assert.Equal (0, GameManager.score);
+		Assert.False (GameManager.isGameOver);
 	}
 
 	[Fact]
