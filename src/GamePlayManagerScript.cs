@@ -40,7 +40,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 	/// Also the index of the next health bar to hide, so healthbar needs at least five entries. The
 	/// round ends when index 0 is hidden, which is the fifth hit from full.
 	/// </summary>
-	private int gameOverTimer = 4;//you have to hit player 4 times for game over
+	private int healthBarIndex = 4;//you have to hit player 4 times for game over
 
 	public bool isZombieDeath;
 
@@ -116,7 +116,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 				}
 				
 				firstAdKit.SetActive(false);
-				gameOverTimer = 4;//Full Health
+				healthBarIndex = 4;//Full Health
 				foreach(GameObject hb in healthbar){
 					hb.SetActive(true);
 				}
@@ -146,9 +146,9 @@ public class GamePlayManagerScript : MonoBehaviour {
 				//RESETTING
 				hitPlayerTimer = Random.Range (1, 5);
 				//Hit the player
-				healthbar [gameOverTimer].SetActive (false);
-				gameOverTimer--;
-				if (gameOverTimer <= -1) {
+				healthbar [healthBarIndex].SetActive (false);
+				healthBarIndex--;
+				if (healthBarIndex <= -1) {
 					//gameOver 
 					CameraControllerScript.instance.stopCamera ();
 					if (GameManager.isSoundOn ()) {
