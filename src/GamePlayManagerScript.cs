@@ -162,14 +162,14 @@ public class GamePlayManagerScript : MonoBehaviour {
 						AudioSource.PlayClipAtPoint(PlayerHitSound,Camera.main.transform.position);
 				}
 				redBGPrafeb.SetActive (true);
-				StartCoroutine ("gameOverHit");
+				StartCoroutine ("redBGReverse");
 			}
 		}
 		// Restarts itself so the check repeats every two seconds for the whole scene.
 		StartCoroutine ("hitPlayer");
 	}
 
-	IEnumerator gameOverHit ()
+	IEnumerator redBGReverse ()
     {
 		yield return new WaitForSeconds (0.4f);
 		redBGPrafeb.SetActive (false);
