@@ -68,15 +68,12 @@ public class GeneralFunctions : MonoBehaviour {
 	//Load scene
 	public void loadMainMenu ()
     {
-		// Unpaused first, so the half-second wait runs
-		GameManager.isGamePaused = false;
 		StartCoroutine(playBtnClick("HomeScene"));
 	}
 	public void restartLevel ()
     {
 		// A new round, as in startGame
 		GameManager.isGameOver = false;
-		GameManager.isGamePaused = false;
 		GameManager.score = 0;
 		StartCoroutine(playBtnClick("GameScene3D"));
 	}
@@ -117,6 +114,8 @@ public class GeneralFunctions : MonoBehaviour {
 	public IEnumerator playBtnClick (string sceneName)
     {
 		playBtnPressSound();
+		// Unpaused first, so the wait runs and the next scene is not frozen
+		GameManager.isGamePaused = false;
 		// Half a second lets the button sound play before the scene is replaced.
 		yield return new WaitForSeconds (0.5f);
 		Application.LoadLevel(sceneName);
